@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CarInfo : MonoBehaviour {
+	public int whichRoute;
+	public CubeColor.CubeColorEnum carColor;
+}
