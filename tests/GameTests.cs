@@ -22,8 +22,9 @@ public class GameTests {
 
 	static CarInfo Car(int light) => Game.lights[light].GetComponent<CarInfo>();
 
-	static Crush[] Wall(float z) =>
-		Application.objects.Select(o => o.GetComponent<Crush>()).Where(c => c != null && c.transform.position.z == z).OrderBy(c => c.transform.position.x).ToArray();
+	static IEnumerable<Crush> Cubes() => Application.objects.Select(o => o.GetComponent<Crush>()).Where(c => c != null);
+
+	static Crush[] Wall(float z) => Cubes().Where(c => c.transform.position.z == z).OrderBy(c => c.transform.position.x).ToArray();
 
 	static void RunUntil(Func<bool> done) {
 		for (int i = 0; i < 1000 && !done(); i++) Application.RunFrame(1f / 60);
@@ -82,7 +83,7 @@ public class GameTests {
 	[Fact]
 	public void WallsAheadLetEachLightThroughOnce() {
 		StartRace();
-		var walls = Application.objects.Select(o => o.GetComponent<Crush>()).Where(c => c != null).GroupBy(c => c.transform.position.z).ToList();
+		var walls = Cubes().GroupBy(c => c.transform.position.z).ToList();
 		Assert.Equal(Enumerable.Range(1, 1000).Select(i => 30f * i), walls.Select(w => w.Key));
 		Assert.All(walls, w => Assert.Equal("BRY", string.Concat(w.SelectMany(c => passes[c.cubeColor]).OrderBy(l => l))));
 		Assert.All(walls.SelectMany(w => w), c => Assert.Same(Game.race, c.otherscript));
@@ -91,7 +92,7 @@ public class GameTests {
 	[Fact]
 	public void GatesLetTheRightColoursPassAndStopAWrongOne() {
 		StartRace();
-		Assert.All(Application.objects.Select(o => o.GetComponent<Crush>()).Where(c => c != null),
+		Assert.All(Cubes(),
 			c => Assert.Equal(colors[c.cubeColor] with { a = 0.5f }, c.transform.FindChild("Gate").gameObject.renderer.material.color));
 		int[] Lanes(float z) => "RYB".Select(l => Array.FindIndex(Wall(z), c => passes[c.cubeColor].Contains(l))).ToArray();
 
