@@ -20,33 +20,33 @@ public class WallCreator : MonoBehaviour {
 
 	void CreateWall(float distance)
     {
-        int right = Random.Range(0, 3);
-        int middle = Random.Range(0, 3);
-        int left = Random.Range(0, 3);
+        int redRoute = Random.Range(0, 3);
+        int yellowRoute = Random.Range(0, 3);
+        int blueRoute = Random.Range(0, 3);
 		for(int i = 0; i < 3; i+=1)
 		{
 
 			wallCube = Instantiate(wallCubePrefab, new Vector3(i * 4, 0.0f, Player.transform.position.z + distance), Quaternion.identity) as GameObject;
 			wallCube.GetComponent<Crush>().otherscript = otherScript;
-            if (right == i && middle == i && left == i)
+            if (redRoute == i && yellowRoute == i && blueRoute == i)
             {
                 wallCube.GetComponent<Crush>().cubeColor = CubeColor.CubeColorEnum.BLACK;
-            }else if (right != i && middle == i && left == i)
+            }else if (redRoute != i && yellowRoute == i && blueRoute == i)
             {
                 wallCube.GetComponent<Crush>().cubeColor = CubeColor.CubeColorEnum.GREEN;
-            }else if (right == i && middle != i && left == i)
+            }else if (redRoute == i && yellowRoute != i && blueRoute == i)
             {
                 wallCube.GetComponent<Crush>().cubeColor = CubeColor.CubeColorEnum.PURPLE;
-            }else if (right == i && middle == i && left != i)
+            }else if (redRoute == i && yellowRoute == i && blueRoute != i)
             {
                 wallCube.GetComponent<Crush>().cubeColor = CubeColor.CubeColorEnum.ORANGE;
-            }else if (right == i && middle != i && left != i)
+            }else if (redRoute == i && yellowRoute != i && blueRoute != i)
             {
                 wallCube.GetComponent<Crush>().cubeColor = CubeColor.CubeColorEnum.RED;
-            }else if (right != i && middle == i && left != i)
+            }else if (redRoute != i && yellowRoute == i && blueRoute != i)
             {
                 wallCube.GetComponent<Crush>().cubeColor = CubeColor.CubeColorEnum.YELLOW;
-            }else if (right != i && middle != i && left == i)
+            }else if (redRoute != i && yellowRoute != i && blueRoute == i)
             {
                 wallCube.GetComponent<Crush>().cubeColor = CubeColor.CubeColorEnum.BLUE;
             }
