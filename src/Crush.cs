@@ -32,7 +32,7 @@ public class Crush : MonoBehaviour {
         }
         else if (cubeColor == CubeColor.CubeColorEnum.PURPLE)
         {
-            door.gameObject.particleSystem.renderer.material.SetColor("_Color", new Color(1.0f, 0.0f, 1.0f));
+            door.gameObject.particleSystem.renderer.material.SetColor("_Color", Color.magenta);
         }
         else if (cubeColor == CubeColor.CubeColorEnum.BLACK)
         {

@@ -12,6 +12,6 @@ public class Race : MonoBehaviour {
 	void Update () {
         speed += accelerate * Time.deltaTime;
         speed = Mathf.Clamp(speed, 0, 10);
-        transform.Translate(new Vector3(0, 0, 1) * speed * Time.deltaTime);
+        transform.Translate(Vector3.forward * speed * Time.deltaTime);
 	}
 }

@@ -97,16 +97,16 @@ public class UpdatePlayer : MonoBehaviour {
 
         if (cR == cB && cY != cB)
         {
-            R.particleSystem.startColor = new Color(1.0f, 0.0f, 1.0f);
-            B.particleSystem.startColor = new Color(1.0f, 0.0f, 1.0f);
+            R.particleSystem.startColor = Color.magenta;
+            B.particleSystem.startColor = Color.magenta;
             R.GetComponent<CarInfo>().carColor = CubeColor.CubeColorEnum.PURPLE;
             B.GetComponent<CarInfo>().carColor = CubeColor.CubeColorEnum.PURPLE;
         } 
 
         if (cY == cB && cY != cR)
         {
-            Y.particleSystem.startColor = new Color(0f, 1.0f, 0.0f);
-            B.particleSystem.startColor = new Color(0f, 1.0f, 0.0f);
+            Y.particleSystem.startColor = Color.green;
+            B.particleSystem.startColor = Color.green;
             Y.GetComponent<CarInfo>().carColor = CubeColor.CubeColorEnum.GREEN;
             B.GetComponent<CarInfo>().carColor = CubeColor.CubeColorEnum.GREEN;
         } 

@@ -7,6 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public record struct Vector3(float x, float y, float z) {
+		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
@@ -22,6 +23,7 @@ namespace UnityEngine {
 		public static Color blue => new Color(0, 0, 1);
 		public static Color green => new Color(0, 1, 0);
 		public static Color black => new Color(0, 0, 0);
+		public static Color magenta => new Color(1, 0, 1);
 	}
 
 	public static class Mathf {
